@@ -16,7 +16,7 @@ public class TutoManager : MonoBehaviourSingleton<TutoManager>
         }
     }
 
-    public void ClickedOnTuto(int index,bool state, bool dontShowAgain = true)
+    public void ClickedOnTuto(int index,bool state = true, bool dontShowAgain = true)
     {
         if (tutoDoneStates[index])
             return;
