@@ -48,6 +48,7 @@ public class FinTour1ManagerUI : MonoBehaviour
 		continueButton.SetActive(false);
 
 		OpponentsManager.Instance.RemoveOpponentsForSecondTurn();
+		DebriefManagerUI.Instance.SetDeadToZero();
 	}
 
 	private void TransitionIsVisible()

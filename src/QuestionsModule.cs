@@ -71,7 +71,7 @@ public class QuestionsModule : MonoBehaviour
         {
             MonoBehaviourSingleton<PopupManager>.Instance.GetDialoguePopup("C’est l’heure du grand événement de la semaine ! C’est l’occasion d’atteindre une grande audience, alors choisis bien tes mots.");
         }
-        else if (MonoBehaviourSingleton<GameManager>.Instance.CurrentTurn == 2)
+        else if (isMarket && MonoBehaviourSingleton<GameManager>.Instance.CurrentTurn == 2)
         {
             MonoBehaviourSingleton<PopupManager>.Instance.GetDialoguePopup("Te voilà parti sur le marché à la rencontre de tes potentiels électeurs et leurs problèmes concrets, ne les déçois pas!");
         }

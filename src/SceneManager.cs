@@ -33,6 +33,9 @@ public class SceneManager : MonoBehaviour
 	{
 		gameRoot = transform.GetChild(0).gameObject;
 		gameRoot.SetActive(false);
+		MonoBehaviourSingleton<GameManager>.Instance.OnExitState += OnExitState;
+		MonoBehaviourSingleton<GameManager>.Instance.OnEnterState += OnEnterState;
+		MonoBehaviourSingleton<GameManager>.Instance.OnStartState += OnStartState;
 	}
 
 	public void GoToNextState(bool playTransition = false)
