@@ -20,6 +20,7 @@ namespace Example
         public static Dictionary<GameObject, Action<string>> Build()
         {
             var inputs = new Dictionary<GameObject, Action<string>>();
+            JsonElement cards = Data.Read("cards.json");
             GameObject prefabs = Node("Prefabs", null);
             prefabs.SetActive(false);
 
@@ -103,7 +104,7 @@ namespace Example
             {
                 card.AddComponent<Card>().With("cardVisual", cardVisual).With("lerpSpeed", 0.3f);
                 card.AddComponent<DragableAndDropable>();
-            })).With("cardsSpawnsDelay", 0.2f).With("cardsDatas", Data.Load<List<DeckData>>(Data.Read("cards.json").GetProperty("decks")));
+            })).With("cardsSpawnsDelay", 0.2f).With("cardsDatas", Data.Load<List<DeckData>>(cards.GetProperty("decks")));
             GridLayoutGroup handLayout = hand.AddComponent<GridLayoutGroup>();
             handLayout.cellSize = new Vector2(200, 280);
             handLayout.spacing = new Vector2(20, 0);
@@ -248,7 +249,7 @@ namespace Example
                     .With("nameField", Label("OpponentName", row, "", -600)).With("jauge", Picture("OpponentGauge", row, null, -300, 0, true))
                     .With("percentText", Label("OpponentPercent", row, "", -100))))
                 .With("actuAnimators", actus).With("newsPaperTitles", titles).With("newsPaperArticles", articles)
-                .With("continueButton", debriefContinue).With("masterDeck", Data.Load<DeckData>(Data.Read("cards.json").GetProperty("masterDeck")));
+                .With("continueButton", debriefContinue).With("masterDeck", Data.Load<DeckData>(cards.GetProperty("masterDeck")));
 
             GameObject tour1 = Node("FinTour1", transitions);
             GameObject round1Panel = Panel("Round1Panel", tour1);
