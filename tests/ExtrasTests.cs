@@ -16,7 +16,7 @@ public class ExtrasTests
         Assert.Equal(new[] { "Appuie sur Infos pour en savoir plus" }, player.Texts("Hint"));
         player.Do("click BigClose");
         Assert.Equal(new[] { "Glisse une carte dans un emplacement", "Attention à ton budget" }, player.Texts("Hint"));
-        player.Select("Plan vélo", 1);
+        player.Drag("Plan vélo", "Emplacement 1");
         Assert.Equal(new[] { "Attention à ton budget" }, player.Texts("Hint"));
 
         player.PlayUntil("[Answer1] Réagir");

@@ -62,11 +62,11 @@ public class Player
         Do("click Valider");
     }
 
-    /// <summary>Drags a card of the hand to a slot.</summary>
-    public void Select(string card, int slot)
+    /// <summary>Drags a card onto an object of the screen (a slot selects it).</summary>
+    public void Drag(string card, string target)
     {
         Do("press " + card);
-        Do("move Emplacement " + slot);
+        Do("move " + target);
         Do("release");
     }
 
@@ -102,12 +102,12 @@ public class Player
         {
             if (OnAxes(card.AtkPowers) == onAxes && slot < 3 && card.Price <= budget)
             {
-                Select(card.CardName, ++slot);
+                Drag(card.CardName, "Emplacement " + ++slot);
                 budget -= card.Price;
             }
         }
         if (slot == 0)
-            Select(Texts("CardName").First(name => cards[name].Price == 0), 1);
+            Drag(Texts("CardName").First(name => cards[name].Price == 0), "Emplacement 1");
     }
 
     private static string Choose(List<string> shown, bool onAxes)

@@ -54,27 +54,23 @@ public class WeekTests
         player.Do("click PopupClose");
         player.Do("click BigClose");
 
-        player.Select("Plan vélo", 1);
+        player.Drag("Plan vélo", "Emplacement 1");
         Assert.Equal("100 000 € <color=#E34871FF>-  20 000 €</color>", player.Texts("BudgetLine")[0]);
         Assert.True(player.Shows("[ValidateCards] Valider"));
-        player.Do("press Plan vélo");
-        player.Do("move Budget");
-        player.Do("release");
+        player.Drag("Plan vélo", "Budget");
         Assert.False(player.Shows("[ValidateCards]"));
         Assert.Equal(5, player.Texts("CardName").Count);
 
         CardDatas debate = Data.Load<System.Collections.Generic.List<DeckData>>(Data.Read("cards.json").GetProperty("decks"))[0].cardList[4];
         for (int week = 0; week < 3; week++)
             CharacterData.Instance.PayCard(debate);
-        player.Select("Plan vélo", 1);
-        player.Select("Tractage au marché", 2);
-        player.Select("Débat sur l'Europe", 3);
+        player.Drag("Plan vélo", "Emplacement 1");
+        player.Drag("Tractage au marché", "Emplacement 2");
+        player.Drag("Débat sur l'Europe", "Emplacement 3");
         Assert.True(player.Shows("[ValidateCards] Valider (disabled)"));
         player.Do("click ValidateCards");
         Assert.True(player.Shows("Budget: 25 000 €"));
-        player.Do("press Débat sur l'Europe");
-        player.Do("move Budget");
-        player.Do("release");
+        player.Drag("Débat sur l'Europe", "Budget");
         Assert.True(player.Shows("[ValidateCards] Valider\n"));
         player.Do("click ValidateCards");
         Assert.Equal(5, CharacterData.Instance.CurrentBudget);
