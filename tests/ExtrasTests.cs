@@ -8,8 +8,7 @@ public class ExtrasTests
     [Fact]
     public void TheTutorialHintsShowAtTheirStepsAndGoOnce()
     {
-        Player player = new Player();
-        player.Create("Marie Curie", PoliticalAxe.Ecology, PoliticalAxe.Social, PoliticalAxe.Education);
+        Player player = Player.Campaign();
         player.PlayUntil("CardName: ");
         Assert.Equal(new[] { "Appuie sur une carte pour la voir en grand", "Attention à ton budget" }, player.Texts("Hint"));
         player.Do("click Plan vélo");

@@ -44,6 +44,14 @@ public class Player
             Do("click Suivant");
     }
 
+    /// <summary>A campaign of Marie Curie on Écologie, Social and Éducation, at its first transition.</summary>
+    public static Player Campaign()
+    {
+        Player player = new Player();
+        player.Create("Marie Curie", PoliticalAxe.Ecology, PoliticalAxe.Social, PoliticalAxe.Education);
+        return player;
+    }
+
     /// <summary>Names a woman candidate, up to the choice of the axes.</summary>
     public void NameTheCandidate(string name)
     {

@@ -11,8 +11,7 @@ public class RoundsTests
     [Fact]
     public void ACampaignOnTheCandidatesAxesPassesTheFirstRoundAndWinsTheSecond()
     {
-        Player player = new Player();
-        player.Create("Marie Curie", PoliticalAxe.Ecology, PoliticalAxe.Social, PoliticalAxe.Education);
+        Player player = Player.Campaign();
         player.PlayUntil("[Round1Continue]");
         Assert.Contains("Marie Curie", player.Texts("Rank1Name").Concat(player.Texts("Rank2Name")));
         int[] percents = Enumerable.Range(1, 5).Select(rank => int.Parse(player.Texts("Rank" + rank + "Percent")[0].TrimEnd('%'))).ToArray();
@@ -40,8 +39,7 @@ public class RoundsTests
     [Fact]
     public void ACampaignAgainstTheCandidatesAxesLosesTheFirstRound()
     {
-        Player player = new Player();
-        player.Create("Marie Curie", PoliticalAxe.Ecology, PoliticalAxe.Social, PoliticalAxe.Education);
+        Player player = Player.Campaign();
         player.PlayUntil("[Round1Continue]", false);
         Assert.Equal("Marie Curie", player.Texts("Rank5Name")[0]);
         Opponent best = OpponentsManager.Instance.Opponents[OpponentsManager.Instance.GetBestOpponent() - 1];

@@ -8,17 +8,10 @@ using Xunit;
 /// </summary>
 public class WeekTests
 {
-    private static Player Campaign()
-    {
-        Player player = new Player();
-        player.Create("Marie Curie", PoliticalAxe.Ecology, PoliticalAxe.Social, PoliticalAxe.Education);
-        return player;
-    }
-
     [Fact]
     public void TheFirstTransitionTeachesThenEachOneMovesTheCursorAndTheGauge()
     {
-        Player player = Campaign();
+        Player player = Player.Campaign();
         Assert.True(player.Shows("Il te reste huit semaines"));
         player.Do("click Suivant");
         Assert.True(player.Shows("Chaque semaine est décomposée en trois étapes"));
@@ -40,7 +33,7 @@ public class WeekTests
     [Fact]
     public void TheWeekIsPlannedWithCardsWithinTheBudget()
     {
-        Player player = Campaign();
+        Player player = Player.Campaign();
         player.PlayUntil("CardName: ");
         Assert.Equal(5, player.Texts("CardName").Count);
         float[] x = player.Texts("CardVisual").Select(art => float.Parse(art.Split('(', ',')[1])).OrderBy(position => position).ToArray();
@@ -81,7 +74,7 @@ public class WeekTests
     [Fact]
     public void TheNewsReactionShowsOneAnswerAtATimeAndAnOpponentReacts()
     {
-        Player player = Campaign();
+        Player player = Player.Campaign();
         player.PlayUntil("[Answer1] Réagir");
         player.CloseDialogues();
         Assert.Equal("Une usine ferme dans le Nord : 500 emplois menacés. La réaction de Marie Curie ?", player.Texts("Question")[0]);
@@ -107,7 +100,7 @@ public class WeekTests
     [Fact]
     public void TheInterviewFollowsItsTreeAndTheMarketMeetsAPasserByEachQuestion()
     {
-        Player player = Campaign();
+        Player player = Player.Campaign();
         player.PlayUntil("Répondre");
         player.CloseDialogues();
         Assert.Equal(3, player.Texts("AnswerText").Count);
@@ -132,7 +125,7 @@ public class WeekTests
     [Fact]
     public void TheDebriefShowsTheNewspapersTheGaugesThenTheNewWeek()
     {
-        Player player = Campaign();
+        Player player = Player.Campaign();
         player.PlayUntil("[DebriefContinue]");
         Assert.True(player.Shows("Regarde, les journaux parlent de toi !"));
         player.CloseDialogues();
