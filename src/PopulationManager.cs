@@ -57,25 +57,19 @@ public class PopulationManager : MonoBehaviourSingleton<PopulationManager>
     {
         List<Opponent> opponents = MonoBehaviourSingleton<OpponentsManager>.Instance.Opponents;
         float[] shares = new float[opponents.Count + 1];
-        int groups = 0;
-        for (int axe = 0; axe < supports.GetLength(1); ++axe)
+        float total = 0;
+        for (int candidate = 0; candidate < shares.Length; ++candidate)
         {
-            float total = 0;
-            for (int candidate = 0; candidate < shares.Length; ++candidate)
-                total += InRace(candidate) ? supports[candidate, axe] : 0;
-            if (total <= 0)
-                continue;
-            ++groups;
-            for (int candidate = 0; candidate < shares.Length; ++candidate)
-                shares[candidate] += InRace(candidate) ? supports[candidate, axe] / total : 0;
+            for (int axe = 0; axe < supports.GetLength(1); ++axe)
+                shares[candidate] += InRace(candidate) ? supports[candidate, axe] : 0;
+            total += shares[candidate];
         }
 
-        int playerVote = (int)Math.Round(100 * shares[0] / groups);
-        float opponentsShare = 1 - shares[0] / groups;
+        int playerVote = (int)Math.Round(100 * shares[0] / total);
         for (int i = 0; i < opponents.Count; ++i)
         {
             if (InRace(i + 1))
-                opponents[i].IntentionVote = shares[i + 1] / groups / opponentsShare * (100 - playerVote);
+                opponents[i].IntentionVote = shares[i + 1] / (total - shares[0]) * (100 - playerVote);
         }
         MonoBehaviourSingleton<CharacterData>.Instance.IntentionVote = playerVote;
         return playerVote;

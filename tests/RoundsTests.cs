@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 9 and 10: the two rounds, both ends reached by play, and their rules.
+/// Jobs 9 and 10: the two rounds, each end of each reached by play, and their rules.
 /// </summary>
 public class RoundsTests
 {
@@ -50,7 +50,23 @@ public class RoundsTests
     }
 
     [Fact]
-    public void OnlyTheFirstTwoPassAndTheSecondRoundCanBeLost()
+    public void ACampaignThatTurnsAgainstItsAxesAfterWeek4LosesTheSecondRound()
+    {
+        Player player = Player.Campaign();
+        player.PlayUntil("Semaine 5");
+        player.PlayUntil("[Round1Continue]", false);
+        Assert.Equal("Marie Curie", player.Texts("Rank1Name")[0]);
+        player.Do("click Round1Continue");
+        Opponent best = OpponentsManager.Instance.Opponents.Single(opponent => opponent.IntentionVote > 0);
+        player.PlayUntil("[Round2Continue]", false);
+        Assert.Equal(new[] { best.Name, "Marie Curie" }, new[] { "LeftName", "RightName" }.Select(name => player.Texts(name)[0]));
+        player.Do("click Round2Continue");
+        Assert.Equal(new[] { best.Name, "Vous Avez Perdu", "<" + best.newspaper.name + ">" },
+            new[] { "EndTitle", "EndContent", "EndNewspaper" }.Select(name => player.Texts(name)[0].Split(" at ")[0]));
+    }
+
+    [Fact]
+    public void OnlyTheFirstTwoPass()
     {
         Game game = new Game();
         CharacterData.Instance.SetName("Marie Curie");
@@ -68,11 +84,5 @@ public class RoundsTests
         string screen = game.Do("wait 1");
         string[] ranking = { "Gérard Dumont", "Henri Valois", "Marie Curie", "Sophie Marchal", "Claire Benali" };
         Assert.Equal(ranking, Enumerable.Range(1, 5).Select(rank => screen.Split("Rank" + rank + "Name: ")[1].Split('\n')[0]));
-
-        OpponentsManager.Instance.RemoveOpponentsForSecondTurn();
-        Object.FindObjectOfType<FinTour2Manager>().Show();
-        game.Do("wait 4");
-        screen = game.Do("click Round2Continue");
-        Assert.Contains("EndTitle: Gérard Dumont\nEndContent: Vous Avez Perdu", screen);
     }
 }
