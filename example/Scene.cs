@@ -173,9 +173,7 @@ namespace Example
 
             // Always shown: the credits, their button, the debate's banner
             GameObject credits = Node("Credits", canvas);
-            Canvas creditsCanvas = credits.AddComponent<Canvas>();
-            creditsCanvas.enabled = false;
-            Button("OpenCredits", canvas, "Crédits", () => creditsCanvas.enabled = true, 850, -500);
+            Button("OpenCredits", canvas, "Crédits", () => credits.SetActive(true), 850, -500);
             Label("CreditsTitle", credits, "Crédits", 0, 200);
             GameObject creditsView = Node("CreditsView", credits, 0, 0, 600, 200);
             creditsView.AddComponent<ScrollRect>();
@@ -186,7 +184,8 @@ namespace Example
             for (int i = 0; i < lines.Length; i++)
                 Label("CreditsLine" + (i + 1), content, lines[i], 0, 60 - 40 * i);
             Button("CreditsTop", credits, "Revenir en haut", content.GetComponent<CreditsAutoScroll>().ResetMe, -150, -200);
-            Button("CreditsClose", credits, "Fermer", () => creditsCanvas.enabled = false, 150, -200);
+            Button("CreditsClose", credits, "Fermer", () => credits.SetActive(false), 150, -200);
+            credits.SetActive(false);
             GameObject debateBanner = Node("DebateBanner", canvas, 0, 400);
             debateBanner.AddComponent<ActivateOnlyDuringTurn>().turnActive.Add(8);
             Label("DebateLabel", debateBanner, "Semaine du grand débat télévisé !");

@@ -38,8 +38,8 @@ public class ExtrasTests
     public void TheCreditsScrollUpWhileTheMouseIsNotHeld()
     {
         Player player = new Player();
+        player.Do("wait 20");
         player.Do("click Crédits");
-        player.Do("click Revenir en haut");
         Assert.Equal("Un jeu de campagne présidentielle", player.Texts("CreditsLine")[0]);
         Assert.DoesNotContain("Merci d'avoir joué !", player.Texts("CreditsLine"));
         player.Do("wait 10");
@@ -52,6 +52,8 @@ public class ExtrasTests
         player.Do("release");
         player.Do("click Revenir en haut");
         Assert.Equal("Un jeu de campagne présidentielle", player.Texts("CreditsLine")[0]);
+        player.Do("click Fermer");
+        Assert.Empty(player.Texts("CreditsLine"));
     }
 
     [Fact]
