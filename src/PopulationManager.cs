@@ -60,8 +60,10 @@ public class PopulationManager : MonoBehaviourSingleton<PopulationManager>
         float total = 0;
         for (int candidate = 0; candidate < shares.Length; ++candidate)
         {
+            if (!InRace(candidate))
+                continue;
             for (int axe = 0; axe < supports.GetLength(1); ++axe)
-                shares[candidate] += InRace(candidate) ? supports[candidate, axe] : 0;
+                shares[candidate] += supports[candidate, axe];
             total += shares[candidate];
         }
 
