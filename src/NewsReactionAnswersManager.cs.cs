@@ -53,7 +53,7 @@ public class NewsReactionAnswersManager : MonoBehaviour
         while (!findNext)
         {
             ++currentIndex;
-            if (currentIndex >= 4)
+            if (currentIndex >= 5)
             currentIndex = 0;
             if (transform.GetChild(1).GetChild(currentIndex).gameObject.activeInHierarchy)
                 findNext = true;

@@ -85,6 +85,9 @@ public class WeekTests
         Assert.Equal("L'usine fabrique des pièces automobiles : c'est le premier employeur de la ville.", player.Texts("PopupText")[0]);
         player.Do("click PopupClose");
         player.Do("click Réécrire");
+        player.Do("click Réécrire");
+        player.Do("click Réécrire");
+        Assert.Equal(new[] { "C'est la loi du marché." }, player.Texts("AnswerText"));
 
         float influence = CharacterData.Instance.Stats.Influence;
         player.Do("click Réagir");
@@ -92,7 +95,7 @@ public class WeekTests
         bool agrees = speaker.Axes.Contains(PoliticalAxe.Economy);
         Assert.Equal(agrees ? "Enfin un peu de réalisme économique." : "Quel mépris pour les ouvriers !", player.Texts("DialogueText")[0]);
         player.Do("click Suivant");
-        Assert.Equal(2, GameManager.Instance.questionModuleIndex);
+        Assert.Equal(4, GameManager.Instance.questionModuleIndex);
         Assert.Equal(influence + 0.05f / 3, CharacterData.Instance.Stats.Influence, 4);
         Assert.True(player.Shows("CalendarTitle"));
     }
