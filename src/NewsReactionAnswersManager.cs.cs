@@ -30,6 +30,7 @@ public class NewsReactionAnswersManager : MonoBehaviour
 
     public void ResetAnswers()
     {
+        currentIndex = 0;
         HideAll();
         groups[0].alpha = 1;
         groups[0].interactable = true;

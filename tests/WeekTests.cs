@@ -98,6 +98,11 @@ public class WeekTests
         Assert.Equal(4, GameManager.Instance.questionModuleIndex);
         Assert.Equal(influence + 0.05f / 3, CharacterData.Instance.Stats.Influence, 4);
         Assert.True(player.Shows("CalendarTitle"));
+
+        player.PlayUntil("Canicule record");
+        player.CloseDialogues();
+        player.Do("click Réécrire");
+        Assert.Equal(new[] { "Il faut aider les agriculteurs touchés." }, player.Texts("AnswerText"));
     }
 
     [Fact]
