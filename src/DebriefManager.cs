@@ -22,7 +22,7 @@ public class DebriefManager : SimpleTransitionManager
     {
         if (debriefState == 3)
         {
-            simpleTransition.NewtWeek = true;
+            simpleTransition.NewWeek = true;
             simpleTransition.Show(Hide, onEndTransition);
             return;
         }

@@ -35,7 +35,7 @@ public class QuestionAnswers : MonoBehaviour
         currentAnswerCount = node.Answers.Count;
     }
 
-    public void ResizeScollArea(Node node)
+    public void ResizeScrollArea(Node node)
     {
         scrollArea.sizeDelta = new Vector2((630 * node.Answers.Count)-30,265);
         scrollArea.anchoredPosition = Vector2.zero;

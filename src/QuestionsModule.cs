@@ -30,7 +30,7 @@ public class QuestionsModule : MonoBehaviour
     private int currentNodeIndex;
 
     private QuestionText questionText;
-    private QuestionAnswers questoinAnswer;
+    private QuestionAnswers questionAnswers;
 
     [SerializeField] private bool isMarket;
     [SerializeField] private GameObject[] meshes;
@@ -86,7 +86,7 @@ public class QuestionsModule : MonoBehaviour
     {
 
         questionText = GetComponentInChildren<QuestionText>();
-        questoinAnswer = GetComponentInChildren<QuestionAnswers>();
+        questionAnswers = GetComponentInChildren<QuestionAnswers>();
 
         turnTreeNodes.Clear();
         turnTreeNodes.Add(fixedNodes[MonoBehaviourSingleton<GameManager>.Instance.CurrentTurn - 1]);
@@ -134,10 +134,10 @@ public class QuestionsModule : MonoBehaviour
             meshes[meshIndex].SetActive(true);
         }
         questionText.ChangeText(turnTreeNodes[currentTreeIndex].Nodes[currentNodeIndex].Question);
-        questoinAnswer.UpdateAnswers(turnTreeNodes[currentTreeIndex].Nodes[currentNodeIndex]);
+        questionAnswers.UpdateAnswers(turnTreeNodes[currentTreeIndex].Nodes[currentNodeIndex]);
         if (questionType == QuestionsType.Interview)
         {
-            questoinAnswer.ResizeScollArea(turnTreeNodes[currentTreeIndex].Nodes[currentNodeIndex]);
+            questionAnswers.ResizeScrollArea(turnTreeNodes[currentTreeIndex].Nodes[currentNodeIndex]);
         }
     }
 

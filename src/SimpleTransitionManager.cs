@@ -12,7 +12,7 @@ public class SimpleTransitionManager : MonoBehaviour
 
     private System.Action onEndTuto;
 
-    private bool newtWeek;
+    private bool newWeek;
 
     #endregion
 
@@ -21,7 +21,7 @@ public class SimpleTransitionManager : MonoBehaviour
     public System.Action OnShowTransition { get => onShowTransition; set => onShowTransition = value; }
     public System.Action OnTransitionIsVisible { get => onTransitionIsVisible; set => onTransitionIsVisible = value; }
     public System.Action OnHideTransition { get => onHideTransition; set => onHideTransition = value; }
-	public bool NewtWeek { get => newtWeek; set => newtWeek = value; }
+	public bool NewWeek { get => newWeek; set => newWeek = value; }
 
 	#endregion
 

@@ -111,7 +111,7 @@ public class SimpleTransitionManagerUI : MonoBehaviourSingleton<SimpleTransition
                 timer = 0;
             }
 
-            if(GetComponent<SimpleTransitionManager>().NewtWeek)
+            if(GetComponent<SimpleTransitionManager>().NewWeek)
             {
                 weekAnimator.SetTrigger("show");
             }
@@ -128,7 +128,7 @@ public class SimpleTransitionManagerUI : MonoBehaviourSingleton<SimpleTransition
         }        
 
         hideButton.SetActive(true);
-        GetComponent<SimpleTransitionManager>().NewtWeek = false;
+        GetComponent<SimpleTransitionManager>().NewWeek = false;
         updateValuesRoutine = null;
     }
     #endregion
