@@ -114,7 +114,7 @@ public class FinTour1ManagerUI : MonoBehaviour
 	{
 		var secondCount = 0;
 
-		for (int i = 0; i < 4; i++)
+		for (int i = 0; i < OpponentsManager.Instance.Opponents.Count; i++)
 		{
 			if (CharacterData.Instance.IntentionVote < OpponentsManager.Instance.Opponents[i].IntentionVote)
 				secondCount++;

@@ -39,7 +39,7 @@ public class NewsReactionAnswersManager : MonoBehaviour
 
     private void HideAll()
     {
-        for (int i = 0; i < 5; ++i)
+        for (int i = 0; i < groups.Length; ++i)
         {
             groups[i].alpha = 0;
             groups[i].interactable = false;
@@ -54,7 +54,7 @@ public class NewsReactionAnswersManager : MonoBehaviour
         while (!findNext)
         {
             ++currentIndex;
-            if (currentIndex >= 5)
+            if (currentIndex >= groups.Length)
             currentIndex = 0;
             if (transform.GetChild(1).GetChild(currentIndex).gameObject.activeInHierarchy)
                 findNext = true;
