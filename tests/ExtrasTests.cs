@@ -1,7 +1,7 @@
 using Xunit;
 
 /// <summary>
-/// Jobs 11 to 13: the tutorial hints, the credits, the click effect (the week-only banner: in the campaign).
+/// The tutorial hints, the credits, the click effect (the week-only banner: in the campaign).
 /// </summary>
 public class ExtrasTests
 {

@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 9 and 10: the two rounds, each end of each reached by play, and their rules.
+/// The two rounds, each end of each reached by play, and their rules.
 /// </summary>
 public class RoundsTests
 {

@@ -3,7 +3,7 @@ using Example;
 using Xunit;
 
 /// <summary>
-/// The rules that the jobs rest on: the election, the rounds and the names in the texts.
+/// The rules that the game rests on: the election, the rounds and the names in the texts.
 /// </summary>
 public class RulesTests
 {

@@ -3,7 +3,7 @@ using System.Linq;
 using Xunit;
 
 /// <summary>
-/// Jobs 1 to 3: the start, the candidate, the political axes.
+/// The start, the candidate, the political axes.
 /// </summary>
 public class StartTests
 {

@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 4 to 8: a week of the campaign, step by step.
+/// A week of the campaign, step by step.
 /// </summary>
 public class WeekTests
 {
